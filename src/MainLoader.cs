@@ -24,6 +24,7 @@ public class MainLoader : MonoBehaviour {
 			prefabs.Add((GameObject) Resources.Load("PrefabsLevels/"+pf[p]));
 		}
 	
+		LoadVegetation();
 		done=true;
 	}
 

@@ -43,12 +43,24 @@ public class MainMenu_GPGS : MonoBehaviour
 
 	void OnEnable () 
 	{
-
+		RealtimeRoom.connectedToRoomEvent += onConnectedToRoomEvent;
+		RealtimeRoom.peerJoinedEvent += onPeerJoinedEvent;
+		RealtimeRoom.peerDisconnectedEvent += onPeerDisconnectedEvent;
+		RealtimeRoom.p2pConnectedEvent += onP2PConnectedEvent;
+		RealtimeRoom.realTimeMessageReceivedEvent += onRealTimeMessageReceivedEvent;
+		RealtimeRoom.waitingRoomCompletedEvent += onWaitingRoomCompletedEvent;
+		RealtimeRoom.invitePlayersCompletedEvent += onInvitePlayersCompletedEvent;
 	}
 
 	void OnDisable () 
 	{
-
+		RealtimeRoom.connectedToRoomEvent -= onConnectedToRoomEvent;
+		RealtimeRoom.peerJoinedEvent -= onPeerJoinedEvent;
+		RealtimeRoom.peerDisconnectedEvent -= onPeerDisconnectedEvent;
+		RealtimeRoom.p2pConnectedEvent -= onP2PConnectedEvent;
+		RealtimeRoom.realTimeMessageReceivedEvent -= onRealTimeMessageReceivedEvent;
+		RealtimeRoom.waitingRoomCompletedEvent -= onWaitingRoomCompletedEvent;
+		RealtimeRoom.invitePlayersCompletedEvent -= onInvitePlayersCompletedEvent;
 	}
 
 
@@ -72,6 +84,7 @@ public class MainMenu_GPGS : MonoBehaviour
 
 		for (int i = 0; i < ui_players.Count; i++) 
 		{
+			RealtimeRoom.SendMessage (ui_players [i].p_id, msg_serialized);
 		}
 
 		btn_ready.SetActive (false);
@@ -149,6 +162,7 @@ public class MainMenu_GPGS : MonoBehaviour
 						msg.msg_id = msg_spawnpoint;
 						msg.spawn = ui_players[i].spawn_pos;
 						byte[] msg_serialized = msg.Serialize();
+						RealtimeRoom.SendMessage(senderParticipantId, msg_serialized);
 					}
 					if(recb_init_msg.from_host == 1)
                     {
@@ -194,6 +208,7 @@ public class MainMenu_GPGS : MonoBehaviour
 	void onPeerJoinedEvent(string participantId)
 	{
 		Debug.Log("onPeerJoinedEvent: " + participantId);
+		AddUIPlayer(participantId, RealtimeRoom.GetDisplayName(participantId));
 
 		if(Level.host == 0)
 			mainMenu.SetPanel (MainMenu.Panels.WaitingForHost);

@@ -1,0 +1,35 @@
+using System.IO;
+
+/// <summary>
+/// A lobby player's role, the host's mode (map_id, -1 from others) and the vehicle; byte 0 is
+/// msg_id, which the receiver dispatches on.
+/// </summary>
+public class InitMessage
+{
+	public int msg_id;
+	public int from_host;
+	public int map_id;
+	public string veh_id;
+
+	public byte[] Serialize()
+	{
+		MemoryStream stream = new MemoryStream();
+		BinaryWriter writer = new BinaryWriter(stream);
+		writer.Write((byte)msg_id);
+		writer.Write(from_host);
+		writer.Write(map_id);
+		writer.Write(veh_id);
+		return stream.ToArray();
+	}
+
+	public static InitMessage Deserialize(byte[] bytes)
+	{
+		BinaryReader reader = new BinaryReader(new MemoryStream(bytes));
+		InitMessage msg = new InitMessage();
+		msg.msg_id = reader.ReadByte();
+		msg.from_host = reader.ReadInt32();
+		msg.map_id = reader.ReadInt32();
+		msg.veh_id = reader.ReadString();
+		return msg;
+	}
+}
