@@ -259,8 +259,8 @@ public class MainMenu_GPGS : MonoBehaviour
 		yield return myW;
 
 		// The picture is shrunk to 50x50 before PNG encoding, and the flag is set only after that.
-		myW.texture.Resize(50, 50);
 		my_profile_pic = myW.texture;
+		my_profile_pic.Resize(50, 50);
 		my_profile_pic_encoded = my_profile_pic.EncodeToPNG();
 		Level.profilepic_loaded = 1;
 		yield break;
