@@ -69,12 +69,12 @@ public class MainMenu_GPGS : MonoBehaviour
 		InitMessage msg = new InitMessage ();
 		msg.msg_id = msg_init;
 		msg.from_host = Level.host;
-		// Only the host's message carries the mode; others send -1, and receivers apply map_id
+		// Only the host's message carries the mode; others send -1, and receivers apply game_mode
 		// only when from_host is 1.
 		if (Level.host == 1)
-			msg.map_id = Level.GetGameMode();
+			msg.game_mode = Level.GetGameMode();
 		else
-			msg.map_id = -1;
+			msg.game_mode = -1;
 		// The vehicle depends on mode and role: in mode 0 the host gets the excavator and everyone
 		// else the dumper truck.
 		msg.veh_id = GetVehNameByMode (Level.GetGameMode (), Level.host);
@@ -144,10 +144,10 @@ public class MainMenu_GPGS : MonoBehaviour
 	{
 		if(bytes[0] == msg_init)
 		{
-			InitMessage recb_init_msg = InitMessage.Deserialize(bytes);
-			Debug.Log("Received message id: " + recb_init_msg.msg_id);
-			if (recb_init_msg.from_host == 1)
-				Level.SetGameMode (recb_init_msg.map_id);
+			InitMessage recv_init_msg = InitMessage.Deserialize(bytes);
+			Debug.Log("Received message id: " + recv_init_msg.msg_id);
+			if (recv_init_msg.from_host == 1)
+				Level.SetGameMode (recv_init_msg.game_mode);
 			for (int i = 0; i < ui_players.Count; i++) 
 			{
 				if (ui_players [i].p_id == senderParticipantId)
@@ -164,7 +164,7 @@ public class MainMenu_GPGS : MonoBehaviour
 						byte[] msg_serialized = msg.Serialize();
 						RealtimeRoom.SendMessage(senderParticipantId, msg_serialized);
 					}
-					if(recb_init_msg.from_host == 1)
+					if(recv_init_msg.from_host == 1)
                     {
 						ui_players[i].Host ();
 						ui_players [i].isHost = 1;
@@ -244,13 +244,13 @@ public class MainMenu_GPGS : MonoBehaviour
 
 	private bool AlreadyAdded(string id)
 	{
-		bool rble = false;
+		bool added = false;
 		for (int i = 0; i < ui_players.Count; i++) 
 		{
 			if (ui_players [i].p_id == id)
-				rble = true;
+				added = true;
 		}
-		return rble;
+		return added;
 	}
 
 	IEnumerator GetImage(string path)

@@ -34,9 +34,9 @@ public class LobbyTests
 		Program.Click("ready");
 		byte[] sent = RealtimeRoom.sent.Single(s => s.Key == "p2").Value;
 		InitMessage init = InitMessage.Deserialize(sent);
-		Assert.Equal((50, 1, 0, "excavator"), (sent[0], init.from_host, init.map_id, init.veh_id));
+		Assert.Equal((50, 1, 0, "excavator"), (sent[0], init.from_host, init.game_mode, init.veh_id));
 		RealtimeRoom.sent.Clear();
-		RealtimeRoom.PeerSends("p2", new InitMessage { msg_id = 50, from_host = 0, map_id = -1, veh_id = "dumpertruck" }.Serialize());
+		RealtimeRoom.PeerSends("p2", new InitMessage { msg_id = 50, from_host = 0, game_mode = -1, veh_id = "dumpertruck" }.Serialize());
 		SpawnPointMessage spawn = SpawnPointMessage.Deserialize(RealtimeRoom.sent.Single(s => s.Key == "p2").Value);
 		Assert.Equal((true, 0, 51, 1), (row.isReady, row.isHost, spawn.msg_id, spawn.spawn));
 		Engine.Frame(2.1f);
@@ -49,12 +49,12 @@ public class LobbyTests
 		Program.Click("join_players");
 		RealtimeRoom.PeerJoins("h1", "Host");
 		Assert.Equal(12, Program.Shown());
-		RealtimeRoom.PeerSends("h1", new InitMessage { msg_id = 50, from_host = 1, map_id = 4, veh_id = "flatbed" }.Serialize());
+		RealtimeRoom.PeerSends("h1", new InitMessage { msg_id = 50, from_host = 1, game_mode = 4, veh_id = "flatbed" }.Serialize());
 		UI_MenuPlayer row = Rows().Single();
 		Assert.Equal((4, 1, true), (Level.GetGameMode(), row.isHost, row.isReady));
 		Program.Click("ready");
 		InitMessage init = InitMessage.Deserialize(RealtimeRoom.sent.Single(s => s.Key == "h1").Value);
-		Assert.Equal((0, -1, "flatbed"), (init.from_host, init.map_id, init.veh_id));
+		Assert.Equal((0, -1, "flatbed"), (init.from_host, init.game_mode, init.veh_id));
 		Engine.Frame(2.1f);
 		Assert.Equal("MainMenu", Application.loadedLevelName);
 		RealtimeRoom.PeerSends("h1", new SpawnPointMessage { msg_id = 51, spawn = 2 }.Serialize());
