@@ -10,18 +10,17 @@ public class MainLoader : MonoBehaviour {
 	public List<GameObject> vegPrefabs;
 	public bool done;
 
-	string[] pf;
+	string[] prefab_names;
 
 	void Awake(){		
 		// load main map
-		string mapPath="prefabs_levels";
-		TextAsset t1=(TextAsset) Resources.Load(mapPath);
-		pf=t1.text.Split(',');
+		TextAsset t1=(TextAsset) Resources.Load("prefabs_levels");
+		prefab_names=t1.text.Split(',');
 				
 		// Stops one short because the file ends with a comma, so the last split entry is empty.
-		for(int p=0;p<pf.Length-1;p++){
+		for(int p=0;p<prefab_names.Length-1;p++){
 			
-			prefabs.Add((GameObject) Resources.Load("PrefabsLevels/"+pf[p]));
+			prefabs.Add((GameObject) Resources.Load("PrefabsLevels/"+prefab_names[p]));
 		}
 	
 		LoadVegetation();
@@ -34,7 +33,7 @@ public class MainLoader : MonoBehaviour {
 		string mapName = "map"+Level.map;
 		string mapPath= "MapsTXT/"+mapName;
 		TextAsset t=(TextAsset) Resources.Load(mapPath);
-		pf=t.text.Split(',');		 
+		prefab_names=t.text.Split(',');		 
 		
 		// Drops loaded prefabs the new map does not name; i steps back after RemoveAt so the
 		// element shifted into slot i is still checked.
@@ -52,9 +51,9 @@ public class MainLoader : MonoBehaviour {
 		
 		// Only names not already held are loaded, so prefabs shared between maps are not loaded
 		// twice.
-		for(int i=0;i<pf.Length-1;i++){
-			if(!IsAPrefab(pf[i])){
-				prefabs.Add((GameObject) Resources.Load("Prefabs/"+pf[i]));
+		for(int i=0;i<prefab_names.Length-1;i++){
+			if(!IsAPrefab(prefab_names[i])){
+				prefabs.Add((GameObject) Resources.Load("Prefabs/"+prefab_names[i]));
 			}
 		}
 		done=true;
@@ -64,35 +63,35 @@ public class MainLoader : MonoBehaviour {
 			
 			// vegetation
 			TextAsset t2=(TextAsset) Resources.Load("forest");
-			string[] vg=t2.text.Split(',');	
+			string[] veg_names=t2.text.Split(',');	
 			
-			for(int i=0;i<vg.Length-1;i++){
+			for(int i=0;i<veg_names.Length-1;i++){
 				
-				vegPrefabs.Add((GameObject) Resources.Load("Vegetation/"+vg[i]));
+				vegPrefabs.Add((GameObject) Resources.Load("Vegetation/"+veg_names[i]));
 			}
 			
 		
 	}
 	bool IsAPrefab(string n){
-		bool is_a_p=false;
+		bool is_a_prefab=false;
 		
-		for(int p=0;p<prefabs.Count && !is_a_p;p++){
+		for(int p=0;p<prefabs.Count && !is_a_prefab;p++){
 			if(prefabs[p].name==n){
-				is_a_p=true;
+				is_a_prefab=true;
 			}
 		}
-		return is_a_p;
+		return is_a_prefab;
 		
 	}
 
 	bool IsInList(string n){
-		bool is_a_p=false;
-		for(int p=0;p<pf.Length && !is_a_p;p++){
-			if(pf[p]==n){
-				is_a_p=true;
+		bool is_in_list=false;
+		for(int p=0;p<prefab_names.Length && !is_in_list;p++){
+			if(prefab_names[p]==n){
+				is_in_list=true;
 			}
 		}
-		return is_a_p;
+		return is_in_list;
 		
 	}
 	
