@@ -133,7 +133,6 @@ public class MainMenu_Buttons : MonoBehaviour {
 			Level.garage=0;
 			Level.freeride=0;
 			Level.multiplayer=0;			
-			Level.multiplayer=0;
 			mainMenu.SetPanel(3);			
 		}else if(garage){
 			Level.garage=1;

@@ -7,8 +7,7 @@ public class MapsLevels : MonoBehaviour {
     /// </summary>
     public static int GetMap(int mode, int lvl)
     {
-        int map_id = 0;
-        return map_id;
+        return 0;
     }
 
 

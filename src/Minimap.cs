@@ -32,7 +32,7 @@ public class Minimap : MonoBehaviour
 
 		// The camera sits at a fixed height of 1050 above the map's pause-minimap point.
 		top_isometric_camera.transform.position = new Vector3(main.map.top_pause_minimap_pos.position.x, 1050f, main.map.top_pause_minimap_pos.position.z);
-		top_isometric_camera.orthographicSize = (float)main.map.top_pause_cam_size;
+		top_isometric_camera.orthographicSize = main.map.top_pause_cam_size;
     }
 
     public void SetMinimapTransform(Transform t)
