@@ -4,7 +4,7 @@ using Vectrosity;
 using Xunit;
 
 /// <summary>
-/// Jobs 13 to 18: the gameplay level as the start builds it, run frame by frame.
+/// The gameplay level as the start builds it, run frame by frame.
 /// </summary>
 public class GameplayTests
 {

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 11 and 12: the lobby as the menu joins it, with the other devices played through the room.
+/// The lobby as the menu joins it, with the other devices played through the room.
 /// </summary>
 public class LobbyTests
 {

@@ -6,7 +6,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Jobs 1 to 10: the menu as the start builds it, clicked through its real buttons.
+/// The menu as the start builds it, clicked through its real buttons.
 /// </summary>
 public class MenuTests
 {
